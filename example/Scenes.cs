@@ -32,8 +32,8 @@ public static class Scenes
     }
 
     /// <summary>
-    /// A corridor from x = -1 to 5 and y = -0.5 to 0.5: the probe starts at the origin and the
-    /// goal sits at x = 4.5. Walls are sensed, not solid.
+    /// A corridor from x = -1 to 5 and y = -0.5 to 0.5 with a pillar at x = 2: the probe starts at
+    /// the origin and the goal sits at x = 4.5. Walls are sensed, not solid.
     /// </summary>
     private static void MakeGame()
     {
@@ -43,6 +43,7 @@ public static class Scenes
         AddBox(walls, new Vector2(2.0f, -0.75f), new Vector2(7.0f, 0.5f));
         AddBox(walls, new Vector2(-1.25f, 0.0f), new Vector2(0.5f, 1.0f));
         AddBox(walls, new Vector2(5.25f, 0.0f), new Vector2(0.5f, 1.0f));
+        AddBox(walls, new Vector2(2.0f, 0.0f), new Vector2(0.2f, 0.2f));
 
         var goal = MakeObject("Goal", 4.5f, 0.0f);
         goal.AddComponent<GoalPoint>();
