@@ -224,18 +224,20 @@ public class Probe : MonoBehaviour
     }
 
     /// <summary>
-    /// The first move input out of Ready starts the clock and the round; input is ignored while
-    /// help shows or after the round ends.
+    /// The first move input out of Ready starts the clock and the round; input while help shows
+    /// or after the round ends steers nothing and only lets go of the last one.
     /// </summary>
     void OnMove(InputValue value)
     {
         if (this.Help.IsVisible)
         {
+            _axisMove = Vector2.zero;
             return;
         }
 
         if (_gameState == GameState.Win || _gameState == GameState.Lose)
         {
+            _axisMove = Vector2.zero;
             return;
         }
 
@@ -259,6 +261,7 @@ public class Probe : MonoBehaviour
         }
 
         Rigidbody.velocity = Vector3.zero;
+        _axisMove = Vector2.zero;
         this.transform.position = _startPosition;
 
         EndBox.SetActive(false);

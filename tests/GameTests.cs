@@ -114,7 +114,10 @@ public class GameTests
         Play("Move 1 0", "Wait 8");
 
         Assert.Equal(ready, Play("Restart"));
+        Assert.Equal(ready, Play("Wait 5"));
         Assert.Equal(Probe.GameState.Ready, Scenes.Probe.State);
+        var won = Play("Move 1 0", "Wait 8");
+        Assert.Equal(won, Play("Move 0 0", "Wait 5"));
     }
 
     [Fact]
@@ -167,7 +170,8 @@ public class GameTests
 
         Assert.Equal(start, Play("Move 1 0", "Wait 1"));
 
-        Play("Help", "Move 1 0", "Wait 2", "Help");
+        Play("Help", "Move 1 0", "Wait 2", "Help", "Move 0 0", "Wait 1");
+        Assert.InRange(Scenes.Probe.Rigidbody.velocity.x, 0.0f, 0.5f);
         var shown = Play("Restart");
         Assert.Equal(Probe.GameState.Playing, Scenes.Probe.State);
         Assert.Contains("pointer off", shown);
