@@ -86,7 +86,9 @@ public class GameTests
         Assert.Contains("joe laugh", screen);
         Assert.Contains("end: You have successfully made the subject LAUGH!", screen);
         Assert.EndsWith("Chief Probing Officer / Enjoy the bonuses. / Press R to replay.; stars 3", screen);
-        // Once won, the clock stands and a move does not start another round.
+        // Once won, letting go stops the probe where it is.
+        Assert.Equal(screen, Play("Move 0 0", "Wait 5"));
+        // The clock stands and a move does not start another round.
         var clock = Scenes.Probe.Clock.TextObject.text;
         Play("Move 0 1", "Wait 2");
         Assert.Equal(clock, Scenes.Probe.Clock.TextObject.text);
@@ -116,8 +118,6 @@ public class GameTests
         Assert.Equal(ready, Play("Restart"));
         Assert.Equal(ready, Play("Wait 5"));
         Assert.Equal(Probe.GameState.Ready, Scenes.Probe.State);
-        var won = Play("Move 1 0", "Wait 8");
-        Assert.Equal(won, Play("Move 0 0", "Wait 5"));
     }
 
     [Fact]
